@@ -27,7 +27,7 @@ namespace vc_link_maker
 		string work;
 		string dt;
 		string cma = "&";
-		int i_num = 0;
+		int i_num = f.Length;
 
 		// Before_txt is everything up to, but not including, the second double quote in the
 		// free-text link.
@@ -44,7 +44,7 @@ namespace vc_link_maker
 		if(i_num >= f.Length) return error_text;
 
 		f = f.Substring(i_num,f.Length - i_num);
-		i_num = 0;
+		i_num = f.Length;
 		
 		// U_Mlink runs from that quote through the first '>' after it.
 		for(int i = 0 ; i < f.Length ; i++){
@@ -61,7 +61,7 @@ namespace vc_link_maker
 		if(sts_out != "") U_Mlink = sts_before + sts_out + sts_after + U_Mlink;
 
 		f = f.Substring(i_num + 1,f.Length - (i_num + 1));
-		i_num = 0;
+		i_num = f.Length;
 
 		// After_txt runs up to and including the next '>'.
 		for(int i = 0 ; i < f.Length ; i++){
