@@ -16,7 +16,7 @@ namespace Excel_to_HTML
 
     private void sysdirtime()
     {
-      hidden_pass = System.IO.Directory.GetCreationTime(System.Environment.SystemDirectory).ToString("yyyyMMddhhmmss");
+      hidden_pass = System.IO.Directory.GetCreationTime(System.Environment.SystemDirectory == "" ? "/" : System.Environment.SystemDirectory).ToString("yyyyMMddhhmmss");
     }
 
     public void auth(string ini)
