@@ -50,7 +50,7 @@ static class Ui
         Find<Button>(form, button).PerformClick();
     }
 
-    /// <summary>A folder of the test's own, removed afterwards.</summary>
+    /// <summary>A new folder of the test's own.</summary>
     public static string TempFolder()
     {
         string dir = Path.Combine(Path.GetTempPath(), "etoh-test-" + Guid.NewGuid().ToString("N"));
