@@ -30,6 +30,10 @@ public class VcLinkMakerTests
             Assert.Equal(Head + "\" target=\"_blank\" >" + Beacon + "商品</a>", Answer(form));
             Assert.Equal(Answer(form), Clipboard.GetText());
             Assert.Equal(new[] { "クリップボードにコピーしました。" }, said);
+
+            Ui.Find<TextBox>(form, "url").Text = "http://shop.example/search?q=50% off&x=a+b#top";
+            Ui.Messages(() => Ui.Click(form, "txtlink_btn"));
+            Assert.StartsWith("<a href=\"http://ck.example/referral?sid=1&pid=2&vc_url=http%3a%2f%2fshop%2eexample%2fsearch%3fq%3d50%25%20off%26x%3da%2bb%23top\" ", Answer(form));
         }
     }
 

@@ -92,6 +92,10 @@ namespace vc_link_maker
                 case ":" : convert = convert + "%3a";break;
                 case "/" : convert = convert + "%2f";break;
 				case "." : convert = convert + "%2e";break;
+				case "%" : convert = convert + "%25";break;
+				case "#" : convert = convert + "%23";break;
+				case " " : convert = convert + "%20";break;
+				case "+" : convert = convert + "%2b";break;
 				default  : convert = convert + char_ev;break;
 			}	
 		}
