@@ -40,8 +40,10 @@ namespace Excel_to_HTML
       php_output po = new php_output();
       po.app = app;
       po.ipath = args[0];
-      po.po();
-      po.congratulations();
+      if(po.po())
+      {
+        po.congratulations();
+      }
       po.del_etc_data();
     }
   }//class etoc

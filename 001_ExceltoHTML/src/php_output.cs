@@ -50,7 +50,7 @@ namespace Excel_to_HTML {
         public php_output() {
         }
 
-        public void po() {
+        public bool po() {
 
             StreamReader Sr = null;
             string reader = null;
@@ -158,8 +158,11 @@ namespace Excel_to_HTML {
                     }
                 }
             }
-            catch (Exception) {
+            catch (Exception excep) {
+                MessageBox.Show(excep.GetType().FullName);
+                return false;
             }
+            return true;
         }
 
         public void congratulations() {
@@ -470,7 +473,7 @@ namespace Excel_to_HTML {
                             Sw.WriteLine("    } else {");
                             Sw.WriteLine("        echo \"<br><font color='#FF0000' ><a href='http://www.tool-maker.example/Excel_to_HTML/'>[" + app_name + " " + app_version + "]</a></font>\\n\";");
                             Sw.WriteLine("    }");
-                            Sw.WriteLine("    if(( $tn > 5 ) and ( $a = 'l' )){");
+                            Sw.WriteLine("    if(( $tn > 5 ) and ( $a == 'l' )){");
                             Sw.WriteLine("        echo \"<font color='#FF0000' ><a href='http://www.tool-maker.example/Excel_to_HTML/'>[ホームページ作成支援]Excel編集した表をPC/携帯で表示設定してウェブにアップするソフト by ｢" + app_name + " " + app_version + "｣</a></font><br>\\n\";");
                             Sw.WriteLine("        if( $career == 0 ){");
                             Sw.WriteLine("            echo \"<IFRAME frameBorder='0' allowTransparency='true' height='120' width='120' marginHeight='0' scrolling='no' src='http://ad.jp.ap.valuecommerce.com/servlet/htmlbanner?sid=YOUR_SID&pid=YOUR_PID' MarginWidth='0'><script Language='javascript' Src='http://ad.jp.ap.valuecommerce.com/servlet/jsbanner?sid=YOUR_SID&pid=YOUR_PID'></script><noscript><a Href='http://ck.jp.ap.valuecommerce.com/servlet/referral?sid=YOUR_SID&pid=YOUR_PID' target='_blank' ><img Src='http://ad.jp.ap.valuecommerce.com/servlet/gifbanner?sid=YOUR_SID&pid=YOUR_PID' height='120' width='120' Border='0'></a></noscript></IFRAME>\\n\";");
@@ -479,8 +482,8 @@ namespace Excel_to_HTML {
                             Sw.WriteLine("        }");
                             Sw.WriteLine("    }");
                         }
+                        Sw.WriteLine("}");
                     }
-                    Sw.WriteLine("}");
                     Sw.WriteLine("?>");
                 }
                 output_files = output_files + sheet_file_name + ".php" + "\n";
