@@ -284,7 +284,7 @@ namespace Excel_to_HTML {
 
                         if (sheet_sub_out == app.UTRUE) {
                             for (indexI = 0; indexI < int.Parse(sheet_rows); indexI++) {
-                                row_data indexR = rd[int.Parse(indexI.ToString())] as row_data;
+                                row_data indexR = rd[(int)indexI] as row_data;
                                 if (indexR.bd == app.UTRUE) {
                                     Sw.WriteLine("        echo \"<th>" + indexR.title + "</th>\\n\";");
                                 }
