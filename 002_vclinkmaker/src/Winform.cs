@@ -62,7 +62,7 @@ namespace vc_link_maker
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.Resources.ResourceManager ResourceManager = new System.Resources.ResourceManager(typeof(Winform));
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(Winform));
 			this.label1 = new System.Windows.Forms.Label();
 			this.ftl = new System.Windows.Forms.TextBox();
 			this.url = new System.Windows.Forms.TextBox();
@@ -269,7 +269,7 @@ namespace vc_link_maker
 			this.Controls.Add(this.label3);
 			this.Controls.Add(this.label2);
 			this.Controls.Add(this.label1);
-			this.Icon = ((System.Drawing.Icon)(ResourceManager.GetObject("$this.Icon")));
+			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.Name = "Winform";
 			this.Text = "バリューコマースMyLink作成フォーム";
 			this.Load += new System.EventHandler(this.WinForm_Load);
