@@ -26,7 +26,7 @@ namespace vc_link_maker
 		string convert = "";
 		string work;
 		string dt;
-		string cma = "&";
+		string amp = "&";
 		int i_num = f.Length;
 
 		// Before_txt is everything up to, but not including, the second double quote in the
@@ -100,8 +100,7 @@ namespace vc_link_maker
 			}	
 		}
 		
-		work =  convert;
-		work = cma +"vc_url=" + work;
+		work = amp + "vc_url=" + convert;
 		
 		if (ltype != txtlink){
 			data = "<img Border=\"0\" Src=\"" + data + "\">";
