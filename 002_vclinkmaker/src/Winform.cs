@@ -310,7 +310,7 @@ namespace vc_link_maker
 		private void txtlink_btn_Click(object sender, System.EventArgs e)
 		{
 			string s_cmt = "";
-			LinkBuilder vlm_class = new LinkBuilder();
+			LinkBuilder link_builder = new LinkBuilder();
 			if(rdo_ftl.Checked == true){
 
 			}else if(rdo_url.Checked == true){
@@ -323,7 +323,7 @@ namespace vc_link_maker
 
 			// Nothing is built or copied unless all three inputs are filled in.
 			if(chk_txtbox() == true){
-				answer.Text = vlm_class.make(LinkBuilder.txtlink,ftl.Text,url.Text,txtimg.Text,s_cmt);
+				answer.Text = link_builder.make(LinkBuilder.txtlink,ftl.Text,url.Text,txtimg.Text,s_cmt);
 				Clipboard.SetDataObject(answer.Text);
 				MessageBox.Show("クリップボードにコピーしました。");
 			}
@@ -336,7 +336,7 @@ namespace vc_link_maker
 		private void imglink_btn_Click(object sender, System.EventArgs e)
 		{
 			string s_cmt = "";
-			LinkBuilder vlm_class = new LinkBuilder();
+			LinkBuilder link_builder = new LinkBuilder();
 			if(rdo_ftl.Checked == true){
 
 			}else if(rdo_url.Checked == true){
@@ -346,7 +346,7 @@ namespace vc_link_maker
 			}
 
 			if(chk_txtbox() == true){
-				answer.Text = vlm_class.make(LinkBuilder.imglink,ftl.Text,url.Text,txtimg.Text,s_cmt);
+				answer.Text = link_builder.make(LinkBuilder.imglink,ftl.Text,url.Text,txtimg.Text,s_cmt);
 				Clipboard.SetDataObject(answer.Text);
 				MessageBox.Show("クリップボードにコピーしました。");
 			}
